@@ -1,0 +1,9 @@
+namespace CardPrinter.Preview
+{
+    public enum PreviewPanelMode
+    {
+        ShowFront,
+        ShowBack,
+        ShowBoth
+    }
+}
