@@ -1,0 +1,9 @@
+namespace DesignerControls
+{
+    /// <summary>
+    /// Front side of the card
+    /// </summary>
+    public class WorkPanel : BaseWorkPanel
+    {
+    }
+}
