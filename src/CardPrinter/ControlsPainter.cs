@@ -1,4 +1,4 @@
-using Common.Enums;
+using static Common.Enums;
 using Common.Licensing;
 using DesignerControls;
 using System;

@@ -293,7 +293,7 @@ namespace CardPrinter.Preview
             this.showBothMenuItem.Enabled = this.HasBoth();
             this.showBothMenuItem.Checked = this.showFront && this.showBack;
 
-            this.magneticStripToolStripMenuItem.Enabled = this.BackPanel != null && this.BackPanel.HasMagneticStripe;
+            this.magneticStripToolStripMenuItem.Enabled = this.BackPanel != null && this.BackPanel.HasMagneticStripe();
             this.magneticStripToolStripMenuItem.Checked = this.showMagneticStripe;
         }
 
