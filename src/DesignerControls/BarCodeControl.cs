@@ -30,12 +30,12 @@ namespace DesignerControls
             set
             {
                 dataToEncode = value;
-                picture = value != null ? CreatePicture(value) : null;
+                picture = string.IsNullOrEmpty(value) ? null : CreatePicture(value);
             }
         }
 
         /// <summary>
-        /// The code's image, null while there is no data
+        /// The code's image, null while the data is null or empty
         /// </summary>
         public Image Picture
         {
