@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using Common;
 
 namespace DesignerControls
@@ -22,10 +23,14 @@ namespace DesignerControls
         public void DrawControlText(Graphics g, bool printing, float left, float top, float width, float height, float zoom,
             float borderWidth, float rotateAngle, float panelWidth, float panelHeight)
         {
+            // drawn as a path: Mono's printer Graphics draws DrawString's text misplaced and too big
             using (Font font = new Font(Font.FontFamily, Font.Size * zoom, Font.Style, Font.Unit))
+            using (GraphicsPath path = new GraphicsPath())
             using (SolidBrush brush = new SolidBrush(ForeColor))
             {
-                g.DrawString(Text, font, brush, new RectangleF(left, top, width, height));
+                float emSize = font.GetHeight(g) * font.FontFamily.GetEmHeight(font.Style) / font.FontFamily.GetLineSpacing(font.Style);
+                path.AddString(Text, font.FontFamily, (int)font.Style, emSize, new RectangleF(left, top, width, height), StringFormat.GenericDefault);
+                g.FillPath(brush, path);
             }
             if (borderWidth > 0)
             {
