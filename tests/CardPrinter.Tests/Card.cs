@@ -88,6 +88,24 @@ namespace CardPrinter.Tests
             }
         }
 
+        /// <summary>
+        /// Hands the first form of type T that opens to the action, from the modal loop that shows it
+        /// </summary>
+        public static void WhenOpen<T>(Action<T> action) where T : Form
+        {
+            EventHandler idle = null;
+            idle = (sender, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (form != null)
+                {
+                    Application.Idle -= idle;
+                    action(form);
+                }
+            };
+            Application.Idle += idle;
+        }
+
         public static readonly Rectangle[] AllBounds =
         {
             LabelBounds, BarCodeBounds, QRBounds, PDF417Bounds, ImageBounds, LineBounds, RectangleBounds, RoundBounds, EllipseBounds

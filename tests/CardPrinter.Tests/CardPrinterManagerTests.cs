@@ -1,6 +1,6 @@
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using CardDemo;
 using Common;
 using DesignerControls;
 using Xunit;
@@ -12,34 +12,16 @@ namespace CardPrinter.Tests
         private static readonly Rectangle LabelBounds = new Rectangle(10, 10, 150, 24);
 
         /// <summary>
-        /// Prints the card as the designer does: the front on the first page, the back on a second one
-        /// where it has something to print
+        /// Prints the card as the example host does, into page images
         /// </summary>
-        private static PreviewPageInfo[] Print(WorkPanel front, BackWorkPanel back, bool landscape, List<Enums.OrientationTypes> orientations)
+        private static PreviewPageInfo[] Print(WorkPanel front, BackWorkPanel back, bool landscape)
         {
             using (PrintDocument document = new PrintDocument())
             {
                 PreviewPrintController controller = new PreviewPrintController();
                 document.PrintController = controller;
                 document.DefaultPageSettings.Landscape = landscape;
-                bool backPage = false;
-                document.PrintPage += (sender, e) =>
-                {
-                    CardPrinterManager manager = new CardPrinterManager(e);
-                    manager.AddFrontControl(front);
-                    manager.AddBackControl(back);
-                    orientations.Add(manager.PreviewOrientation);
-                    if (backPage)
-                    {
-                        manager.GenerateBackSide(1f);
-                    }
-                    else
-                    {
-                        manager.GenerateFrontSide(1f);
-                        e.HasMorePages = backPage = manager.IsBackSideHasePrintControls;
-                    }
-                };
-                document.Print();
+                Program.Print(document, front, back);
                 return controller.GetPreviewPageInfo();
             }
         }
@@ -61,16 +43,15 @@ namespace CardPrinter.Tests
         {
             BackWorkPanel back = Back();
             Card.Add(back, new LabelControl { Text = "Back" }, LabelBounds);
-            List<Enums.OrientationTypes> orientations = new List<Enums.OrientationTypes>();
 
-            PreviewPageInfo[] pages = Print(Front(), back, false, orientations);
+            PreviewPageInfo[] pages = Print(Front(), back, false);
 
             Assert.Equal(2, pages.Length);
             // a horizontal card turned by 90 degrees: (x, y) stands at (height - y, x)
             Rectangle rotated = new Rectangle(204 - LabelBounds.Bottom, LabelBounds.Left, LabelBounds.Height, LabelBounds.Width);
             Assert.True(Card.Count((Bitmap)pages[0].Image, rotated, Card.Dark) > 20);
             Assert.Equal(0, Card.Count((Bitmap)pages[0].Image, LabelBounds, Card.Dark, rotated));
-            Assert.Single(Print(Front(), Back(), false, orientations));
+            Assert.Single(Print(Front(), Back(), false));
         }
 
         [Fact]
@@ -97,14 +78,13 @@ namespace CardPrinter.Tests
         }
 
         [Fact]
-        public void ALandscapePageTakesAHorizontalCardAsItIsAndAPortraitPageAVerticalOne()
+        public void ALandscapePageTakesAHorizontalCardAsItIs()
         {
-            List<Enums.OrientationTypes> orientations = new List<Enums.OrientationTypes>();
-            PreviewPageInfo[] pages = Print(Front(), Back(), true, orientations);
-            Print(Front(), Back(), false, orientations);
+            PreviewPageInfo[] pages = Print(Front(), Back(), true);
 
-            Assert.Equal(new[] { Enums.OrientationTypes.Horizontal, Enums.OrientationTypes.Vertical }, orientations.ToArray());
+            Rectangle rotated = new Rectangle(204 - LabelBounds.Bottom, LabelBounds.Left, LabelBounds.Height, LabelBounds.Width);
             Assert.True(Card.Count((Bitmap)pages[0].Image, LabelBounds, Card.Dark) > 20);
+            Assert.Equal(0, Card.Count((Bitmap)pages[0].Image, rotated, Card.Dark, LabelBounds));
         }
     }
 }
