@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CardDemo;
@@ -77,6 +78,47 @@ namespace CardPrinter.Tests
                     "ShowBoth 1.2 Horizontal", "ShowBoth 1.2 Horizontal", "ShowBoth 1.2 Vertical"
                 }, changes.ToArray());
                 Assert.NotNull(dialog.LastRenderedBitmaps[0]);
+            }
+        }
+
+        [Fact]
+        public void DisableUpdateUIHoldsRenderingUntilEnableUpdateUI()
+        {
+            List<string> changes = new List<string>();
+            using (PreviewDialog dialog = Open(Program.CreateBack(), changes))
+            {
+                Bitmap[] before = dialog.LastRenderedBitmaps;
+                dialog.DisableUpdateUI();
+                Choose(dialog, "zoomButton", "toolStripMenuItem3");
+                Assert.Same(before, dialog.LastRenderedBitmaps);
+
+                dialog.EnableUpdateUI();
+                Assert.Equal(646, dialog.LastRenderedBitmaps[0].Width);
+            }
+        }
+
+        [Fact]
+        public void ServerModeRendersBothSidesWhateverTheModeWithImagesFromTheFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                File.WriteAllBytes(Path.Combine(folder, "photo.png"), Card.PngBytes(Color.Blue));
+                using (PreviewDialog dialog = new PreviewDialog())
+                {
+                    dialog.DisableUpdateUI();
+                    dialog.Set(Program.CreateFront("/nowhere"), Program.CreateBack(), new Dictionary<string, object>(Row) { ["PHOTO"] = "photo.png" });
+                    dialog.Zoom = 1;
+                    dialog.RenderCards(true, folder);
+
+                    Assert.NotNull(dialog.LastRenderedBitmaps[1]);
+                    Assert.Equal(Color.Blue.ToArgb(), dialog.LastRenderedBitmaps[0].GetPixel(20, 25).ToArgb());
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
 
