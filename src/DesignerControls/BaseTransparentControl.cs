@@ -66,6 +66,20 @@ namespace DesignerControls
         }
 
         /// <summary>
+        /// Draws a rectangular border of borderWidth in ForeColor inside the bounds
+        /// </summary>
+        protected void DrawBorder(Graphics g, RectangleF bounds, float borderWidth)
+        {
+            if (borderWidth > 0)
+            {
+                using (Pen pen = new Pen(ForeColor, borderWidth))
+                {
+                    g.DrawRectangle(pen, bounds.X + borderWidth / 2, bounds.Y + borderWidth / 2, bounds.Width - borderWidth, bounds.Height - borderWidth);
+                }
+            }
+        }
+
+        /// <summary>
         /// Fills a shape with BackColor and draws its border of borderWidth in ForeColor, inside the bounds
         /// </summary>
         protected void DrawShape(Graphics g, RectangleF bounds, float borderWidth, Action<GraphicsPath, RectangleF> addFigure)

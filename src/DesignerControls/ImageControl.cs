@@ -55,13 +55,7 @@ namespace DesignerControls
             {
                 g.DrawImage(image, bounds);
             }
-            if (borderWidth > 0)
-            {
-                using (Pen pen = new Pen(ForeColor, borderWidth))
-                {
-                    g.DrawRectangle(pen, bounds.X + borderWidth / 2, bounds.Y + borderWidth / 2, bounds.Width - borderWidth, bounds.Height - borderWidth);
-                }
-            }
+            DrawBorder(g, bounds, borderWidth);
             g.ResetTransform();
         }
     }

@@ -23,22 +23,17 @@ namespace DesignerControls
         public void DrawControlText(Graphics g, bool printing, float left, float top, float width, float height, float zoom,
             float borderWidth, float rotateAngle, float panelWidth, float panelHeight)
         {
+            RectangleF bounds = new RectangleF(left, top, width, height);
             // drawn as a path: Mono's printer Graphics draws DrawString's text misplaced and too big
             using (Font font = new Font(Font.FontFamily, Font.Size * zoom, Font.Style, Font.Unit))
             using (GraphicsPath path = new GraphicsPath())
             using (SolidBrush brush = new SolidBrush(ForeColor))
             {
                 float emSize = font.GetHeight(g) * font.FontFamily.GetEmHeight(font.Style) / font.FontFamily.GetLineSpacing(font.Style);
-                path.AddString(Text, font.FontFamily, (int)font.Style, emSize, new RectangleF(left, top, width, height), StringFormat.GenericDefault);
+                path.AddString(Text, font.FontFamily, (int)font.Style, emSize, bounds, StringFormat.GenericDefault);
                 g.FillPath(brush, path);
             }
-            if (borderWidth > 0)
-            {
-                using (Pen pen = new Pen(ForeColor, borderWidth))
-                {
-                    g.DrawRectangle(pen, left + borderWidth / 2, top + borderWidth / 2, width - borderWidth, height - borderWidth);
-                }
-            }
+            DrawBorder(g, bounds, borderWidth);
         }
     }
 }
