@@ -106,6 +106,23 @@ namespace CardPrinter.Tests
             Application.Idle += idle;
         }
 
+        /// <summary>
+        /// Runs the test with a new folder, deleted afterwards
+        /// </summary>
+        public static void InTempFolder(Action<string> test)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                test(folder);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
         public static readonly Rectangle[] AllBounds =
         {
             LabelBounds, BarCodeBounds, QRBounds, PDF417Bounds, ImageBounds, LineBounds, RectangleBounds, RoundBounds, EllipseBounds

@@ -55,9 +55,7 @@ namespace CardPrinter.Tests
         [Fact]
         public void ImageFilesAreFoundThroughTheImagesFolderTheInitPathOrTheFullPathAndAMissingOneBecomesNull()
         {
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(folder);
-            try
+            Card.InTempFolder(folder =>
             {
                 File.WriteAllBytes(Path.Combine(folder, "face.png"), Card.PngBytes(Color.Blue));
                 Dictionary<string, object> row = new Dictionary<string, object> { { "PHOTO", " face.png " } };
@@ -81,11 +79,7 @@ namespace CardPrinter.Tests
                 missing.Image = new Bitmap(2, 2);
                 new CardDataLoader(false).LoadCardData(panel, new Dictionary<string, object> { { "PHOTO", "nobody.png" } }, null);
                 Assert.Null(missing.Image);
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
-            }
+            });
         }
 
         [Fact]
@@ -107,9 +101,9 @@ namespace CardPrinter.Tests
         [Fact]
         public void TheBackgroundIsLoadedFromItsPathUnlessItIsEmbedded()
         {
-            string file = Path.GetTempFileName();
-            try
+            Card.InTempFolder(folder =>
             {
+                string file = Path.Combine(folder, "background.png");
                 File.WriteAllBytes(file, Card.PngBytes(Color.Green));
                 WorkPanel panel = Card.Panel();
                 panel.BackgroundImagePath = file;
@@ -120,11 +114,7 @@ namespace CardPrinter.Tests
                 panel.EmbeddedResource = false;
                 new CardDataLoader(false).LoadCardData(panel, Card.Row(), null);
                 Assert.Equal(Color.Green.ToArgb(), ((Bitmap)panel.BackgroundImage).GetPixel(1, 1).ToArgb());
-            }
-            finally
-            {
-                File.Delete(file);
-            }
+            });
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -100,9 +99,7 @@ namespace CardPrinter.Tests
         [Fact]
         public void ServerModeRendersBothSidesWhateverTheModeWithImagesFromTheFolder()
         {
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(folder);
-            try
+            Card.InTempFolder(folder =>
             {
                 File.WriteAllBytes(Path.Combine(folder, "photo.png"), Card.PngBytes(Color.Blue));
                 using (PreviewDialog dialog = new PreviewDialog())
@@ -115,11 +112,7 @@ namespace CardPrinter.Tests
                     Assert.NotNull(dialog.LastRenderedBitmaps[1]);
                     Assert.Equal(Color.Blue.ToArgb(), dialog.LastRenderedBitmaps[0].GetPixel(20, 25).ToArgb());
                 }
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
-            }
+            });
         }
 
         [Fact]
