@@ -57,7 +57,9 @@ namespace DesignerControls
                     Width = Math.Max(Width, 1),
                     Height = Math.Max(Height, 1),
                     Margin = 0,
-                    PureBarcode = true
+                    PureBarcode = true,
+                    // the rows hold Czech and Russian names
+                    Hints = { { EncodeHintType.CHARACTER_SET, "UTF-8" } }
                 }
             };
             return writer.Write(data);

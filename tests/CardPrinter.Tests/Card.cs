@@ -54,8 +54,8 @@ namespace CardPrinter.Tests
             WorkPanel panel = Panel();
             Add(panel, new LabelControl { DataSource = Enums.DataSources.Database, DataSourceFilter = "[NAME] [SURNAME]" }, LabelBounds);
             Add(panel, Bound(new BarCodeControl(), "[NUMBER]"), BarCodeBounds);
-            Add(panel, Bound(new QRBarCodeControl(), "[NUMBER]"), QRBounds);
-            Add(panel, Bound(new PDF417BarCodeControl(), "[NAME]"), PDF417Bounds);
+            Add(panel, Bound(new QRBarCodeControl(), "[NAME] [SURNAME]"), QRBounds);
+            Add(panel, Bound(new PDF417BarCodeControl(), "[NUMBER];[SURNAME];[NAME]"), PDF417Bounds);
             ImageControl image = Add(panel, new ImageControl { DataSource = Enums.DataSources.Database, DataSourceFilter2 = 1 }, ImageBounds);
             image.DataSourceProperties.TBL_ImageProperties.Rows.Add(1, "PHOTO", (int)Enums.ImageColumnType.Bytes, null, false);
             Add(panel, new BevelLine(), LineBounds);

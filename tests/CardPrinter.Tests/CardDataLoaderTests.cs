@@ -5,6 +5,7 @@ using System.IO;
 using Common;
 using DesignerControls;
 using Xunit;
+using ZXing;
 
 namespace CardPrinter.Tests
 {
@@ -23,15 +24,16 @@ namespace CardPrinter.Tests
             WorkPanel panel = Card.Front();
             MagneticPathControl stripe = Card.Add(panel, new MagneticPathControl { DataSource = Enums.DataSources.Database, DataSourceFilter = "%[NAME]?\n;[NUMBER]?\n" }, Card.LineBounds);
 
-            new CardDataLoader(false).LoadCardData(panel, Card.Row(), null);
+            Dictionary<string, object> row = Card.Row();
+            row["SURNAME"] = "Dvořák Пётр";
 
-            Assert.Equal("Jana Nováková", panel.Controls[0].Text);
-            foreach (BarCodeControl code in new[] { panel.Controls[1], panel.Controls[2], panel.Controls[3] })
-            {
-                Assert.NotNull(code.Picture);
-            }
-            Assert.Equal("000123", ((BarCodeControl)panel.Controls[2]).DataToEncode);
-            Assert.Equal("Jana", ((BarCodeControl)panel.Controls[3]).DataToEncode);
+            new CardDataLoader(false).LoadCardData(panel, row, null);
+
+            Assert.Equal("Jana Dvořák Пётр", panel.Controls[0].Text);
+            Assert.NotNull(((BarCodeControl)panel.Controls[1]).Picture);
+            BarcodeReader reader = new BarcodeReader();
+            Assert.Equal("Jana Dvořák Пётр", reader.Decode((Bitmap)((BarCodeControl)panel.Controls[2]).Picture).Text);
+            Assert.Equal("000123;Dvořák Пётр;Jana", reader.Decode((Bitmap)((BarCodeControl)panel.Controls[3]).Picture).Text);
             Assert.Equal(new Size(40, 30), ((ImageControl)panel.Controls[4]).Image.Size);
             Assert.Equal(string.Join(Environment.NewLine, "%Jana?", ";000123?", "", ""), stripe.Text);
         }
