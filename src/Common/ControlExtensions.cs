@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -8,8 +7,8 @@ namespace Common
     public static class ControlExtensions
     {
         /// <summary>
-        /// A new control of the same type with the source's position, size, text, colours, font and images;
-        /// null where the type cannot be made
+        /// A new control of the same type that shows what the source shows: each public read-write property is copied
+        /// but Parent, WindowTarget and Visible; null where the type cannot be made
         /// </summary>
         /// <param name="source"></param>
         /// <returns></returns>
@@ -30,19 +29,22 @@ namespace Common
                 return null;
             }
 
-            result.Bounds = source.Bounds;
-            result.Text = source.Text;
-            result.BackColor = source.BackColor;
-            result.ForeColor = source.ForeColor;
-            result.Font = source.Font;
-            result.BackgroundImage = source.BackgroundImage;
-            result.BackgroundImageLayout = source.BackgroundImageLayout;
-
-            // Label, PictureBox, Button... have an image of their own
-            PropertyInfo image = source.GetType().GetProperty("Image", typeof(Image));
-            if (image != null && image.CanRead && image.CanWrite)
+            foreach (PropertyInfo property in source.GetType().GetProperties())
             {
-                image.SetValue(result, image.GetValue(source, null), null);
+                // Parent and WindowTarget would tie the clone to the source's window; Visible reads false while its form is hidden
+                if (property.GetGetMethod() == null || property.GetSetMethod() == null || property.GetIndexParameters().Length > 0
+                    || property.Name == "Parent" || property.Name == "WindowTarget" || property.Name == "Visible")
+                {
+                    continue;
+                }
+                try
+                {
+                    property.SetValue(result, property.GetValue(source, null), null);
+                }
+                catch (TargetInvocationException)
+                {
+                    // a setter that refuses the value, as a ListBox's SelectedIndex without its items
+                }
             }
             return result;
         }

@@ -13,8 +13,10 @@ namespace CardPrinter.Tests
             Panel panel = new Panel { Size = new Size(200, 120), BackColor = Color.White };
             Rectangle buttonBounds = new Rectangle(10, 10, 80, 30);
             Rectangle labelBounds = new Rectangle(10, 60, 150, 30);
+            Rectangle checkBoxBounds = new Rectangle(100, 10, 20, 20);
             panel.Controls.Add(new Button { Bounds = buttonBounds, BackColor = Color.Red, Text = "" });
             panel.Controls.Add(new Label { Bounds = labelBounds, Text = "Card holder", Font = new Font("DejaVu Sans", 12f) });
+            panel.Controls.Add(new CheckBox { Bounds = checkBoxBounds, Text = "", Checked = true });
             Bitmap snapshot = null;
             Card.WhenOpen<FormPreviewDialog>(dialog =>
             {
@@ -30,7 +32,9 @@ namespace CardPrinter.Tests
 
             Assert.True(Card.Count(snapshot, buttonBounds, color => color.ToArgb() == Color.Red.ToArgb()) > 1000);
             Assert.True(Card.Count(snapshot, labelBounds, Card.Dark) > 50);
-            Assert.Equal(0, Card.Count(snapshot, new Rectangle(0, 0, 200, 120), Card.Dark, buttonBounds, labelBounds));
+            // the check mark inside the box's square, drawn 2 px in from its left and 5 px down
+            Assert.True(Card.Count(snapshot, new Rectangle(102, 15, 8, 8), Card.Dark) > 10);
+            Assert.Equal(0, Card.Count(snapshot, new Rectangle(0, 0, 200, 120), Card.Dark, buttonBounds, labelBounds, checkBoxBounds));
         }
     }
 }
