@@ -33,7 +33,7 @@ namespace CardPrinter.Tests
             Assert.True(Card.Count(snapshot, buttonBounds, color => color.ToArgb() == Color.Red.ToArgb()) > 1000);
             Assert.True(Card.Count(snapshot, labelBounds, Card.Dark) > 50);
             // the check mark inside the box's square, drawn 2 px in from its left and 5 px down
-            Assert.True(Card.Count(snapshot, new Rectangle(102, 15, 8, 8), Card.Dark) > 10);
+            Assert.True(Card.Count(snapshot, new Rectangle(checkBoxBounds.X + 2, checkBoxBounds.Y + 5, 8, 8), Card.Dark) > 10);
             Assert.Equal(0, Card.Count(snapshot, new Rectangle(0, 0, 200, 120), Card.Dark, buttonBounds, labelBounds, checkBoxBounds));
         }
     }
