@@ -93,6 +93,8 @@ namespace CardPrinter.Tests
 
                 dialog.EnableUpdateUI();
                 Assert.Equal(646, dialog.LastRenderedBitmaps[0].Width);
+                // the bitmaps handed out before stay the caller's own
+                Assert.Equal(242, before[0].Width);
             }
         }
 

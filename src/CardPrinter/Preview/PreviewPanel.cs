@@ -250,7 +250,7 @@ namespace CardPrinter.Preview
 					frontBitmap = null;
 				}
 
-				frontBitmap = e.CardBitmap;
+				frontBitmap = (Bitmap)e.CardBitmap.Clone();
 				Invalidate();
 			}
 
@@ -265,7 +265,7 @@ namespace CardPrinter.Preview
 				backBitmap = null;
 			}
 
-			backBitmap = e.CardBitmap;
+			backBitmap = (Bitmap)e.CardBitmap.Clone();
 			Invalidate();
 		}
 
