@@ -56,7 +56,7 @@ namespace CardPrinter.Preview
                 using (Panel cloned = ClonePanel(panel))
                 {
                     bitmap = new Bitmap(cloned.Width, cloned.Height);
-                    cloned.DrawToBitmap(bitmap, cloned.Bounds);
+                    cloned.DrawToBitmap(bitmap, new Rectangle(0, 0, cloned.Width, cloned.Height));
 
                     for (int i = cloned.Controls.Count - 1; i >= 0; i--)
                     {

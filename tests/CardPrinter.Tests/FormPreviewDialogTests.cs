@@ -10,7 +10,7 @@ namespace CardPrinter.Tests
         [Fact]
         public void ShowPaintsASnapshotOfThePanelAndItsChildControls()
         {
-            Panel panel = new Panel { Size = new Size(200, 120), BackColor = Color.White };
+            Panel panel = new Panel { Location = new Point(30, 40), Size = new Size(200, 120), BackColor = Color.White };
             Rectangle buttonBounds = new Rectangle(10, 10, 80, 30);
             Rectangle labelBounds = new Rectangle(10, 60, 150, 30);
             Rectangle checkBoxBounds = new Rectangle(100, 10, 20, 20);
