@@ -19,8 +19,8 @@ namespace CardPrinter
 		{
 			float width = panel.Width * zoom / panel.ZoomFactor;
 			float height = panel.Height * zoom / panel.ZoomFactor;
-			float height2 = panel.Height;
-			float width2 = panel.Width;
+			float panelHeight = panel.Height;
+			float panelWidth = panel.Width;
 			g.InterpolationMode = InterpolationMode.High;
 			g.SmoothingMode = SmoothingMode.HighQuality;
 			using (Graphics graphics = panel.CreateGraphics())
@@ -29,13 +29,13 @@ namespace CardPrinter
 				PointF[] points = new PointF[2]
 				{
 					new PointF(width, height),
-					new PointF(width2, height2)
+					new PointF(panelWidth, panelHeight)
 				};
 				graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, points);
 				width = points[0].X;
 				height = points[0].Y;
-				width2 = points[1].X;
-				height2 = points[1].Y;
+				panelWidth = points[1].X;
+				panelHeight = points[1].Y;
 			}
 			g.ResetTransform();
 			if (panel.ControlOrientation != previewOrientation)
@@ -43,66 +43,66 @@ namespace CardPrinter
 				if (panel.ControlOrientation == OrientationTypes.Horizontal)
 				{
 					g.RotateTransform(90f);
-					g.TranslateTransform(0f, 0f - height2);
+					g.TranslateTransform(0f, -panelHeight);
 				}
 				else
 				{
 					g.RotateTransform(-90f);
-					g.TranslateTransform(0f - width2, 0f);
+					g.TranslateTransform(-panelWidth, 0f);
 				}
 			}
-			RectangleF rectangleF = new RectangleF(new PointF(0f, 0f), new SizeF(width, height));
+			RectangleF cardBounds = new RectangleF(new PointF(0f, 0f), new SizeF(width, height));
 			if (panel.Adjusting != null)
 			{
-				g.DrawImage(panel.Adjusting, rectangleF);
+				g.DrawImage(panel.Adjusting, cardBounds);
 			}
 			else if (panel.BackgroundImage != null)
 			{
-				g.DrawImage(panel.BackgroundImage, rectangleF);
+				g.DrawImage(panel.BackgroundImage, cardBounds);
 			}
 			else
 			{
 				if (panel.BackGroundGradient)
 				{
-					using (LinearGradientBrush brush = new LinearGradientBrush(rectangleF, panel.GradientStartColor, panel.GradientEndColor, panel.GradientMode))
+					using (LinearGradientBrush brush = new LinearGradientBrush(cardBounds, panel.GradientStartColor, panel.GradientEndColor, panel.GradientMode))
 					{
-						g.FillRectangle(brush, rectangleF);
+						g.FillRectangle(brush, cardBounds);
 					}
 				}
 				else
 				{
-					g.FillRectangle(new SolidBrush(panel.BackColor), rectangleF);
+					g.FillRectangle(new SolidBrush(panel.BackColor), cardBounds);
 				}
 			}
 
 			if (!LicenseManager.Current.Validate())
 			{
-				string s = "DEMO";
+				string text = "DEMO";
 				using (Font font = new Font("Arial", 70f * zoom, FontStyle.Bold))
 				{
-					using (SolidBrush brush2 = new SolidBrush(Color.FromArgb(64, Color.Black)))
+					using (SolidBrush brush = new SolidBrush(Color.FromArgb(64, Color.Black)))
 					{
 						StringFormat format = new StringFormat
 						{
 							LineAlignment = StringAlignment.Center,
 							Alignment = StringAlignment.Center
 						};
-						Size size = g.MeasureString(s, font).ToSize();
+						Size size = g.MeasureString(text, font).ToSize();
 						if (panel.ControlOrientation == OrientationTypes.Vertical)
 						{
-							float height3 = rectangleF.Height;
-							rectangleF.Height = rectangleF.Width;
-							rectangleF.Width = height3;
+							float oldHeight = cardBounds.Height;
+							cardBounds.Height = cardBounds.Width;
+							cardBounds.Width = oldHeight;
 							g.RotateTransform(90f);
-							g.TranslateTransform(0f, 0f - width2 * zoom);
+							g.TranslateTransform(0f, -panelWidth * zoom);
 						}
-						float num3 = (float)(57.29577951308232 * Math.Atan(rectangleF.Height / rectangleF.Width));
+						float angle = (float)(180.0 / Math.PI * Math.Atan(cardBounds.Height / cardBounds.Width));
 						Matrix transform = g.Transform;
-						transform.RotateAt(num3, rectangleF.Location);
-						double num4 = num3 / 180f * Math.PI;
-						transform.Translate((float)(((double)(0f - rectangleF.Width) + (double)rectangleF.Height * Math.Sin(num4) + (double)rectangleF.Width * Math.Cos(num4)) / 2.0), (float)(((double)(size.Height / 4) - (double)rectangleF.Height + (double)rectangleF.Height * Math.Cos(num4) - (double)rectangleF.Width * Math.Sin(num4)) / 2.0));
+						transform.RotateAt(angle, cardBounds.Location);
+						double radians = angle / 180f * Math.PI;
+						transform.Translate((float)((-cardBounds.Width + cardBounds.Height * Math.Sin(radians) + cardBounds.Width * Math.Cos(radians)) / 2.0), (float)(((double)(size.Height / 4) - cardBounds.Height + cardBounds.Height * Math.Cos(radians) - cardBounds.Width * Math.Sin(radians)) / 2.0));
 						g.Transform = transform;
-						g.DrawString(s, font, brush2, rectangleF, format);
+						g.DrawString(text, font, brush, cardBounds, format);
 					}
 				}
 			}
@@ -111,14 +111,14 @@ namespace CardPrinter
 
 		public static void DrawLabelControl(Graphics g, LabelControl cntr, float zoom, BaseWorkPanel panel, OrientationTypes previewOrientation)
 		{
-			float width = (float)cntr.Width*zoom / cntr.ZoomFactor;
-			float height = (float)cntr.Height*zoom / cntr.ZoomFactor;
-			float left = (float)cntr.Location.X*zoom / cntr.ZoomFactor;
-			float top = (float)cntr.Location.Y*zoom / cntr.ZoomFactor;
-			float borderWidth = (float)cntr.BorderWidth*zoom / cntr.ZoomFactor;
+			float width = cntr.Width * zoom / cntr.ZoomFactor;
+			float height = cntr.Height * zoom / cntr.ZoomFactor;
+			float left = cntr.Location.X * zoom / cntr.ZoomFactor;
+			float top = cntr.Location.Y * zoom / cntr.ZoomFactor;
+			float borderWidth = cntr.BorderWidth * zoom / cntr.ZoomFactor;
 			
-			float height2 = (float)panel.Height;
-			float width2 = (float)panel.Width;
+			float panelHeight = panel.Height;
+			float panelWidth = panel.Width;
 
 			using (Graphics graphics = cntr.CreateGraphics())
 			{
@@ -128,7 +128,7 @@ namespace CardPrinter
 						new PointF(left, top),
 						new PointF(width, height),
 						new PointF(borderWidth, borderWidth),
-						new PointF(width2, height2)
+						new PointF(panelWidth, panelHeight)
 				};
 				graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, points);
 				left = points[0].X;
@@ -136,8 +136,8 @@ namespace CardPrinter
 				width = points[1].X;
 				height = points[1].Y;
 				borderWidth = points[2].X;
-				width2 = points[3].X;
-				height2 = points[3].Y;
+				panelWidth = points[3].X;
+				panelHeight = points[3].Y;
 			}
 			g.ResetTransform();
 
@@ -148,17 +148,17 @@ namespace CardPrinter
 				{
 					rotateAngle = 90f;
 					g.RotateTransform(rotateAngle);
-					g.TranslateTransform(0f, 0f - height2);
+					g.TranslateTransform(0f, -panelHeight);
 				}
 				else
 				{
 					rotateAngle = -90f;
 					g.RotateTransform(rotateAngle);
-					g.TranslateTransform(0f - width2, 0f);
+					g.TranslateTransform(-panelWidth, 0f);
 				}
 			}
 
-			cntr.DrawControlText(g, true, left, top, width, height, zoom, borderWidth, rotateAngle, width2, height2);
+			cntr.DrawControlText(g, true, left, top, width, height, zoom, borderWidth, rotateAngle, panelWidth, panelHeight);
 			g.ResetTransform();
 		}
 
@@ -176,13 +176,13 @@ namespace CardPrinter
 				if (image != null)
 				{
 
-					float width = (float)cntr.Width*zoom / cntr.ZoomFactor;
-					float height = (float)cntr.Height*zoom / cntr.ZoomFactor;
-					float left = (float)cntr.Location.X*zoom / cntr.ZoomFactor;
-					float top = (float)cntr.Location.Y*zoom / cntr.ZoomFactor;
-					float borderWidth = (float)cntr.BorderWidth*zoom / cntr.ZoomFactor;
-					float height2 = (float)panel.Height;
-					float width2 = (float)panel.Width;
+					float width = cntr.Width * zoom / cntr.ZoomFactor;
+					float height = cntr.Height * zoom / cntr.ZoomFactor;
+					float left = cntr.Location.X * zoom / cntr.ZoomFactor;
+					float top = cntr.Location.Y * zoom / cntr.ZoomFactor;
+					float borderWidth = cntr.BorderWidth * zoom / cntr.ZoomFactor;
+					float panelHeight = panel.Height;
+					float panelWidth = panel.Width;
 
 					using (Graphics graphics = cntr.CreateGraphics())
 					{
@@ -192,7 +192,7 @@ namespace CardPrinter
 							new PointF(left, top),
 							new PointF(width, height),
 							new PointF(borderWidth, borderWidth),
-							new PointF(width2, height2)
+							new PointF(panelWidth, panelHeight)
 						};
 						graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, points);
 						left = points[0].X;
@@ -200,8 +200,8 @@ namespace CardPrinter
 						width = points[1].X;
 						height = points[1].Y;
 						borderWidth = points[2].X;
-						width2 = points[3].X;
-						height2 = points[3].Y;
+						panelWidth = points[3].X;
+						panelHeight = points[3].Y;
 					}
 					float rotateAngle = 0f;
 					if (panel.ControlOrientation != previewOrientation)
@@ -220,10 +220,10 @@ namespace CardPrinter
 					}
 					else
 					{
-						width2 = 0f;
-						height2 = 0f;
+						panelWidth = 0f;
+						panelHeight = 0f;
 					}
-					cntr.DrawControl(g, true, false, new RectangleF(left, top, width, height), borderWidth, rotateAngle, width2, height2);
+					cntr.DrawControl(g, true, false, new RectangleF(left, top, width, height), borderWidth, rotateAngle, panelWidth, panelHeight);
 					Common.Logger.Instance.Debug("DrawImageControl: END");
 				}
 			}
@@ -235,14 +235,14 @@ namespace CardPrinter
 
 		public static void DrawLineControl(Graphics g, BevelLine bevelLine, float zoom, BaseWorkPanel panel, OrientationTypes previewOrientation)
 		{
-			float left = (float)bevelLine.Location.X*zoom / bevelLine.ZoomFactor;
-			float top = (float)bevelLine.Location.Y*zoom / bevelLine.ZoomFactor;
-			float width = (float)bevelLine.Width*zoom / bevelLine.ZoomFactor;
-			float height = (float)bevelLine.Height*zoom / bevelLine.ZoomFactor;
+			float left = bevelLine.Location.X * zoom / bevelLine.ZoomFactor;
+			float top = bevelLine.Location.Y * zoom / bevelLine.ZoomFactor;
+			float width = bevelLine.Width * zoom / bevelLine.ZoomFactor;
+			float height = bevelLine.Height * zoom / bevelLine.ZoomFactor;
 
 			
-			float height2 = (float)panel.Height;
-			float width2 = (float)panel.Width;
+			float panelHeight = panel.Height;
+			float panelWidth = panel.Width;
 
 			using (Graphics graphics = bevelLine.CreateGraphics())
 			{
@@ -251,15 +251,15 @@ namespace CardPrinter
 				{
 						new PointF(width, height),
 						new PointF(left, top),
-						new PointF(width2, height2)
+						new PointF(panelWidth, panelHeight)
 				};
 				graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, points);
 				width = points[0].X;
 				height = points[0].Y;
 				left = points[1].X;
 				top = points[1].Y;
-				width2 = points[2].X;
-				height2 = points[2].Y;
+				panelWidth = points[2].X;
+				panelHeight = points[2].Y;
 			}
 			
 			g.ResetTransform();
@@ -268,12 +268,12 @@ namespace CardPrinter
 				if (panel.ControlOrientation == OrientationTypes.Horizontal)
 				{
 					g.RotateTransform(90f);
-					g.TranslateTransform(0f, 0f - height2);
+					g.TranslateTransform(0f, -panelHeight);
 				}
 				else
 				{
 					g.RotateTransform(-90f);
-					g.TranslateTransform(0f - width2, 0f);
+					g.TranslateTransform(-panelWidth, 0f);
 				}
 			}
 
@@ -283,14 +283,14 @@ namespace CardPrinter
 
 		public static void DrawBarCodeControl(Graphics g, BarCodeControl cntr, float zoom, BaseWorkPanel panel, OrientationTypes previewOrientation)
 		{
-			float left = (float)cntr.Location.X*zoom / (float)cntr.ZoomFactor;
-			float top = (float)cntr.Location.Y*zoom / (float)cntr.ZoomFactor;
-			float width = (float)cntr.Width*zoom / (float)cntr.ZoomFactor;
-			float height = (float)cntr.Height*zoom / (float)cntr.ZoomFactor;
+			float left = cntr.Location.X * zoom / cntr.ZoomFactor;
+			float top = cntr.Location.Y * zoom / cntr.ZoomFactor;
+			float width = cntr.Width * zoom / cntr.ZoomFactor;
+			float height = cntr.Height * zoom / cntr.ZoomFactor;
 
 			
-			float height2 = (float)panel.Height;
-			float width2 = (float)panel.Width;
+			float panelHeight = panel.Height;
+			float panelWidth = panel.Width;
 
 			using (Graphics graphics = cntr.CreateGraphics())
 			{
@@ -299,15 +299,15 @@ namespace CardPrinter
 				{
 						new PointF(width, height),
 						new PointF(left, top),
-						new PointF(width2, height2)
+						new PointF(panelWidth, panelHeight)
 				};
 				graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, points);
 				width = points[0].X;
 				height = points[0].Y;
 				left = points[1].X;
 				top = points[1].Y;
-				width2 = points[2].X;
-				height2 = points[2].Y;
+				panelWidth = points[2].X;
+				panelHeight = points[2].Y;
 			}
 
 			if (cntr.DataToEncode != null)
@@ -322,12 +322,12 @@ namespace CardPrinter
 							if (panel.ControlOrientation == OrientationTypes.Horizontal)
 							{
 								g.RotateTransform(90f);
-								g.TranslateTransform(0f, 0f - height2);
+								g.TranslateTransform(0f, -panelHeight);
 							}
 							else
 							{
 								g.RotateTransform(-90f);
-								g.TranslateTransform(0f - width2, 0f);
+								g.TranslateTransform(-panelWidth, 0f);
 							}
 						}
 						g.DrawImage(image, left, top, width, height);
@@ -339,14 +339,14 @@ namespace CardPrinter
 
 		public static void DrawQRBarCodeControl(Graphics g, QRBarCodeControl cntr, float zoom, BaseWorkPanel panel, OrientationTypes previewOrientation)
 		{
-			float left = (float)cntr.Location.X*zoom / (float)cntr.ZoomFactor;
-			float top = (float)cntr.Location.Y*zoom / (float)cntr.ZoomFactor;
-			float width = (float)cntr.Width*zoom / (float)cntr.ZoomFactor;
-			float height = (float)cntr.Height*zoom / (float)cntr.ZoomFactor;
+			float left = cntr.Location.X * zoom / cntr.ZoomFactor;
+			float top = cntr.Location.Y * zoom / cntr.ZoomFactor;
+			float width = cntr.Width * zoom / cntr.ZoomFactor;
+			float height = cntr.Height * zoom / cntr.ZoomFactor;
 
 			
-			float height2 = (float)panel.Height;
-			float width2 = (float)panel.Width;
+			float panelHeight = panel.Height;
+			float panelWidth = panel.Width;
 
 			using (Graphics graphics = cntr.CreateGraphics())
 			{
@@ -355,15 +355,15 @@ namespace CardPrinter
 				{
 						new PointF(width, height),
 						new PointF(left, top),
-						new PointF(width2, height2)
+						new PointF(panelWidth, panelHeight)
 				};
 				graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, points);
 				width = points[0].X;
 				height = points[0].Y;
 				left = points[1].X;
 				top = points[1].Y;
-				width2 = points[2].X;
-				height2 = points[2].Y;
+				panelWidth = points[2].X;
+				panelHeight = points[2].Y;
 			}
 			
 			if (cntr.DataToEncode != null)
@@ -378,12 +378,12 @@ namespace CardPrinter
 							if (panel.ControlOrientation == OrientationTypes.Horizontal)
 							{
 								g.RotateTransform(90f);
-								g.TranslateTransform(0f, 0f - height2);
+								g.TranslateTransform(0f, -panelHeight);
 							}
 							else
 							{
 								g.RotateTransform(-90f);
-								g.TranslateTransform(0f - width2, 0f);
+								g.TranslateTransform(-panelWidth, 0f);
 							}
 						}
 						g.DrawImage(image, left, top, width, height);
@@ -395,14 +395,14 @@ namespace CardPrinter
 
 		public static void DrawPDF417BarCodeControl(Graphics g, PDF417BarCodeControl cntr, float zoom, BaseWorkPanel panel, OrientationTypes previewOrientation)
 		{
-			float left = (float)cntr.Location.X*zoom / (float)cntr.ZoomFactor;
-			float top = (float)cntr.Location.Y*zoom / (float)cntr.ZoomFactor;
-			float width = (float)cntr.Width*zoom / (float)cntr.ZoomFactor;
-			float height = (float)cntr.Height*zoom / (float)cntr.ZoomFactor;
+			float left = cntr.Location.X * zoom / cntr.ZoomFactor;
+			float top = cntr.Location.Y * zoom / cntr.ZoomFactor;
+			float width = cntr.Width * zoom / cntr.ZoomFactor;
+			float height = cntr.Height * zoom / cntr.ZoomFactor;
 
 			
-			float height2 = (float)panel.Height;
-			float width2 = (float)panel.Width;
+			float panelHeight = panel.Height;
+			float panelWidth = panel.Width;
 
 			using (Graphics graphics = cntr.CreateGraphics())
 			{
@@ -411,15 +411,15 @@ namespace CardPrinter
 				{
 						new PointF(width, height),
 						new PointF(left, top),
-						new PointF(width2, height2)
+						new PointF(panelWidth, panelHeight)
 				};
 				graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, points);
 				width = points[0].X;
 				height = points[0].Y;
 				left = points[1].X;
 				top = points[1].Y;
-				width2 = points[2].X;
-				height2 = points[2].Y;
+				panelWidth = points[2].X;
+				panelHeight = points[2].Y;
 			}
 			
 			if (cntr.DataToEncode != null)
@@ -434,12 +434,12 @@ namespace CardPrinter
 							if (panel.ControlOrientation == OrientationTypes.Horizontal)
 							{
 								g.RotateTransform(90f);
-								g.TranslateTransform(0f, 0f - height2);
+								g.TranslateTransform(0f, -panelHeight);
 							}
 							else
 							{
 								g.RotateTransform(-90f);
-								g.TranslateTransform(0f - width2, 0f);
+								g.TranslateTransform(-panelWidth, 0f);
 							}
 						}
 						g.DrawImage(image, left, top, width, height);
@@ -451,14 +451,14 @@ namespace CardPrinter
 
 		public static void DrawRoundControl(Graphics g, Round cntr, float zoom, BaseWorkPanel panel, OrientationTypes previewOrientation)
 		{
-			float left = (float)cntr.Location.X*zoom / (float)cntr.ZoomFactor;
-			float top = (float)cntr.Location.Y*zoom / (float)cntr.ZoomFactor;
+			float left = cntr.Location.X * zoom / cntr.ZoomFactor;
+			float top = cntr.Location.Y * zoom / cntr.ZoomFactor;
 			float borderWidth = cntr.BorderWidth*zoom / cntr.ZoomFactor;
-			float width = (float)cntr.Width*zoom / (float)cntr.ZoomFactor;
-			float height = (float)cntr.Height*zoom / (float)cntr.ZoomFactor;
+			float width = cntr.Width * zoom / cntr.ZoomFactor;
+			float height = cntr.Height * zoom / cntr.ZoomFactor;
 
-			float height2 = (float)panel.Height;
-			float width2 = (float)panel.Width;
+			float panelHeight = panel.Height;
+			float panelWidth = panel.Width;
 
 			using (Graphics graphics = cntr.CreateGraphics())
 			{
@@ -468,7 +468,7 @@ namespace CardPrinter
 						new PointF(width, height),
 						new PointF(left, top),
 						new PointF(borderWidth, borderWidth),
-						new PointF(width2, height2)
+						new PointF(panelWidth, panelHeight)
 				};
 				graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, points);
 				width = points[0].X;
@@ -476,8 +476,8 @@ namespace CardPrinter
 				left = points[1].X;
 				top = points[1].Y;
 				borderWidth = points[2].X;
-				width2 = points[3].X;
-				height2 = points[3].Y;
+				panelWidth = points[3].X;
+				panelHeight = points[3].Y;
 			}
 			g.ResetTransform();
 			if (panel.ControlOrientation != previewOrientation)
@@ -485,12 +485,12 @@ namespace CardPrinter
 				if (panel.ControlOrientation == OrientationTypes.Horizontal)
 				{
 					g.RotateTransform(90f);
-					g.TranslateTransform(0f, 0f - height2);
+					g.TranslateTransform(0f, -panelHeight);
 				}
 				else
 				{
 					g.RotateTransform(-90f);
-					g.TranslateTransform(0f - width2, 0f);
+					g.TranslateTransform(-panelWidth, 0f);
 				}
 			}
 			cntr.DrawControl(g, true, left, top, width, height, borderWidth);
@@ -499,14 +499,14 @@ namespace CardPrinter
 
 		public static void DrawRectangleControl(Graphics g, GeometricRectangle cntr, float zoom, BaseWorkPanel panel, OrientationTypes previewOrientation)
 		{
-			float left = (float)cntr.Location.X*zoom / (float)cntr.ZoomFactor;
-			float top = (float)cntr.Location.Y*zoom / (float)cntr.ZoomFactor;
+			float left = cntr.Location.X * zoom / cntr.ZoomFactor;
+			float top = cntr.Location.Y * zoom / cntr.ZoomFactor;
 			float borderWidth = cntr.BorderWidth*zoom / cntr.ZoomFactor;
-			float width = (float)cntr.Width*zoom / (float)cntr.ZoomFactor;
-			float height = (float)cntr.Height*zoom / (float)cntr.ZoomFactor;
+			float width = cntr.Width * zoom / cntr.ZoomFactor;
+			float height = cntr.Height * zoom / cntr.ZoomFactor;
 			
-			float height2 = (float)panel.Height;
-			float width2 = (float)panel.Width;
+			float panelHeight = panel.Height;
+			float panelWidth = panel.Width;
 
 			using (Graphics graphics = cntr.CreateGraphics())
 			{
@@ -516,7 +516,7 @@ namespace CardPrinter
 						new PointF(width, height),
 						new PointF(left, top),
 						new PointF(borderWidth, borderWidth),
-						new PointF(width2, height2)
+						new PointF(panelWidth, panelHeight)
 				};
 				graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, points);
 				width = points[0].X;
@@ -524,8 +524,8 @@ namespace CardPrinter
 				left = points[1].X;
 				top = points[1].Y;
 				borderWidth = points[2].X;
-				width2 = points[3].X;
-				height2 = points[3].Y;
+				panelWidth = points[3].X;
+				panelHeight = points[3].Y;
 			}
 			
 			g.ResetTransform();
@@ -534,12 +534,12 @@ namespace CardPrinter
 				if (panel.ControlOrientation == OrientationTypes.Horizontal)
 				{
 					g.RotateTransform(90f);
-					g.TranslateTransform(0f, 0f - height2);
+					g.TranslateTransform(0f, -panelHeight);
 				}
 				else
 				{
 					g.RotateTransform(-90f);
-					g.TranslateTransform(0f - width2, 0f);
+					g.TranslateTransform(-panelWidth, 0f);
 				}
 			}
 			cntr.DrawControl(g, true, left, top, width, height, borderWidth);
@@ -548,14 +548,14 @@ namespace CardPrinter
 
 		public static void DrawEllipseControl(Graphics g, Ellips cntr, float zoom, BaseWorkPanel panel, OrientationTypes previewOrientation)
 		{
-			float left = (float)cntr.Location.X*zoom / (float)cntr.ZoomFactor;
-			float top = (float)cntr.Location.Y*zoom / (float)cntr.ZoomFactor;
+			float left = cntr.Location.X * zoom / cntr.ZoomFactor;
+			float top = cntr.Location.Y * zoom / cntr.ZoomFactor;
 			float borderWidth = cntr.BorderWidth*zoom / cntr.ZoomFactor;
-			float width = (float)cntr.Width*zoom / (float)cntr.ZoomFactor;
-			float height = (float)cntr.Height*zoom / (float)cntr.ZoomFactor;
+			float width = cntr.Width * zoom / cntr.ZoomFactor;
+			float height = cntr.Height * zoom / cntr.ZoomFactor;
 			
-			float height2 = (float)panel.Height;
-			float width2 = (float)panel.Width;
+			float panelHeight = panel.Height;
+			float panelWidth = panel.Width;
 
 			using (Graphics graphics = cntr.CreateGraphics())
 			{
@@ -565,7 +565,7 @@ namespace CardPrinter
 						new PointF(width, height),
 						new PointF(left, top),
 						new PointF(borderWidth, borderWidth),
-						new PointF(width2, height2)
+						new PointF(panelWidth, panelHeight)
 				};
 				graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, points);
 				width = points[0].X;
@@ -573,8 +573,8 @@ namespace CardPrinter
 				left = points[1].X;
 				top = points[1].Y;
 				borderWidth = points[2].X;
-				width2 = points[3].X;
-				height2 = points[3].Y;
+				panelWidth = points[3].X;
+				panelHeight = points[3].Y;
 			}
 			g.ResetTransform();
 			if (panel.ControlOrientation != previewOrientation)
@@ -582,12 +582,12 @@ namespace CardPrinter
 				if (panel.ControlOrientation == OrientationTypes.Horizontal)
 				{
 					g.RotateTransform(90f);
-					g.TranslateTransform(0f, 0f - height2);
+					g.TranslateTransform(0f, -panelHeight);
 				}
 				else
 				{
 					g.RotateTransform(-90f);
-					g.TranslateTransform(0f - width2, 0f);
+					g.TranslateTransform(-panelWidth, 0f);
 				}
 			}
 			cntr.DrawControl(g, true, left, top, width, height, borderWidth);
@@ -596,14 +596,14 @@ namespace CardPrinter
 
 		public static void DrawMagenticPathControl(Graphics g, MagneticPathControl cntr, float zoom, BaseWorkPanel panel, OrientationTypes previewOrientation)
 		{
-			float left = (float)cntr.Location.X*zoom / cntr.ZoomFactor;
-			float top = (float)cntr.Location.Y*zoom / cntr.ZoomFactor;
-			float width = (float)cntr.Width*zoom / cntr.ZoomFactor;
-			float height = (float)cntr.Height*zoom / cntr.ZoomFactor;
+			float left = cntr.Location.X * zoom / cntr.ZoomFactor;
+			float top = cntr.Location.Y * zoom / cntr.ZoomFactor;
+			float width = cntr.Width * zoom / cntr.ZoomFactor;
+			float height = cntr.Height * zoom / cntr.ZoomFactor;
 
 			
-			float height2 = (float)panel.Height;
-			float width2 = (float)panel.Width;
+			float panelHeight = panel.Height;
+			float panelWidth = panel.Width;
 
 			using (Graphics graphics = cntr.CreateGraphics())
 			{
@@ -612,15 +612,15 @@ namespace CardPrinter
 				{
 						new PointF(width, height),
 						new PointF(left, top),
-						new PointF(width2, height2)
+						new PointF(panelWidth, panelHeight)
 				};
 				graphics.TransformPoints(CoordinateSpace.Page, CoordinateSpace.Device, points);
 				width = points[0].X;
 				height = points[0].Y;
 				left = points[1].X;
 				top = points[1].Y;
-				width2 = points[2].X;
-				height2 = points[2].Y;
+				panelWidth = points[2].X;
+				panelHeight = points[2].Y;
 			}
 			g.ResetTransform();
 			if (panel.ControlOrientation != previewOrientation)
@@ -628,12 +628,12 @@ namespace CardPrinter
 				if (panel.ControlOrientation == OrientationTypes.Horizontal)
 				{
 					g.RotateTransform(90f);
-					g.TranslateTransform(0f, 0f - height2);
+					g.TranslateTransform(0f, -panelHeight);
 				}
 				else
 				{
 					g.RotateTransform(-90f);
-					g.TranslateTransform(0f - width2, 0f);
+					g.TranslateTransform(-panelWidth, 0f);
 				}
 			}
 			cntr.DrawControl(g, left, top, width, height);
