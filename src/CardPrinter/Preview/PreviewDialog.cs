@@ -396,7 +396,7 @@ namespace CardPrinter.Preview
 
         public bool SetMagneticStripeVisibility(bool show)
         {
-            if (this.BackPanel != null && !((BaseWorkPanel)this.BackPanel).HasMagneticStripe())
+            if (this.BackPanel != null && !this.BackPanel.HasMagneticStripe())
                 return false;
 
             this.showMagneticStripe = show;

@@ -50,9 +50,9 @@ namespace CardPrinter
                 {
                     if (control is BaseTransparentControl)
                     {
-                        BaseTransparentControl controlt = (BaseTransparentControl)control;
-                        bool conditionPass = controlt.PrintConditionsPass(dataRow);
-                        ((Control)controlt).Visible = conditionPass;
+                        BaseTransparentControl transparentControl = (BaseTransparentControl)control;
+                        bool conditionPass = transparentControl.PrintConditionsPass(dataRow);
+                        transparentControl.Visible = conditionPass;
                         if (!conditionPass)
                             continue;
                     }
@@ -250,8 +250,8 @@ namespace CardPrinter
         {
             if (magneticPathControl.DataSource == Enums.DataSources.Database && magneticPathControl.DataSourceFilter != null)
             {
-                var bp = magneticPathControl.DataSourceFilter;
-                var tracksData = Common.MagneticStrip.MagneticStripUtils.GetTracks(bp, dataRow);
+                var filter = magneticPathControl.DataSourceFilter;
+                var tracksData = Common.MagneticStrip.MagneticStripUtils.GetTracks(filter, dataRow);
                 StringBuilder sb = new StringBuilder();
                 sb.AppendLine(tracksData[Enums.MagneticFieldTrack.Track1]);
                 sb.AppendLine(tracksData[Enums.MagneticFieldTrack.Track2]);
@@ -307,7 +307,7 @@ namespace CardPrinter
                         string columnName = row.DS_COLUMN_NAME.Trim();
 
                         bool isImageLoaded = false;
-                        object imageObj = (object)dataRow[columnName];
+                        object imageObj = dataRow[columnName];
                         if (imageObj != null && imageObj != System.DBNull.Value && imageObj.ToString() != string.Empty)
                         {
                             // Если путь - строка , находим картинку на диске
@@ -333,7 +333,7 @@ namespace CardPrinter
                                         MemoryStream ms = new MemoryStream();
                                         ms.Write(rawImg, 0, rawImg.Length);
 
-                                        Bitmap imageBitmap = new Bitmap((Stream)ms);
+                                        Bitmap imageBitmap = new Bitmap(ms);
                                         imageControl.Image = imageBitmap;
                                         isImageLoaded = true;
                                     }
@@ -349,7 +349,7 @@ namespace CardPrinter
                                     byte[] rawImg = (byte[])imageObj;
                                     MemoryStream ms = new MemoryStream();
                                     ms.Write(rawImg, 0, rawImg.Length);
-                                    bitmap = new Bitmap((Stream)ms);
+                                    bitmap = new Bitmap(ms);
                                 }
                                 imageControl.Image = bitmap;
                                 isImageLoaded = true;
